@@ -200,6 +200,7 @@ FB = true;
            LevelStart.SetActive(true);
            LevelStartText.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "Level 5\n Kill 4 Spys\n on Different buildings";
            StartCoroutine("Wait");
+           StartCoroutine("WaitForLevel5");
        }
 
 
@@ -439,7 +440,7 @@ FB = true;
 
            }
 
-           if (explosionn.isMineExplosion == true && LC == false)
+           if (explosionnLevel3.isMineExploded == true && LC == false)
            {
                StartCoroutine("WaitForLevelFailed");
            }
@@ -625,12 +626,13 @@ FB = true;
 
     public void OnZoomIn()
     {
-
+        ZoomBool = !ZoomBool;
+        ZoomImage.SetActive(ZoomBool);
     }
 
     public void RateUs()
     {
-
+        Application.OpenURL(GameConstants.rateUsUrl);
     }
 
     public void LevelStartFalse()

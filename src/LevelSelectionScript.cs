@@ -180,12 +180,11 @@ public class LevelSelectionScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides child 1, the lock overlay, on the first Unlocked_Level buttons; a saved value above
-    /// the button count would index past the last child.
+    /// Hides child 1, the lock overlay, on the first Unlocked_Level buttons, up to the last button.
     /// </summary>
     public void unlock_Level()
     {
-        for (int i = 0; i <= Unlocked_Level - 1; i++)
+        for (int i = 0; i <= Unlocked_Level - 1 && i < Button_Parent.transform.childCount; i++)
         {
             Button_Parent.transform.GetChild(i).gameObject.transform.GetChild(1).gameObject.SetActive(false);
         }

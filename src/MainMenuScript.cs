@@ -33,7 +33,7 @@ public class MainMenuScript : MonoBehaviour
     public void RateUs()
     {
         PlaySound();
-
+        Application.OpenURL(GameConstants.rateUsUrl);
     }
 
     public void Exit()
