@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
@@ -30,8 +31,10 @@ public static class Game
             var words = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
             if (words.Length == 0) continue;
             output.WriteLine("> " + line);
-            int frames = words[0] == "wait" && words.Length > 1 ? (int)(float.Parse(words[1], CultureInfo.InvariantCulture) / Engine.Step) : 1;
-            if (words[0] != "wait" && !Command(words)) output.WriteLine("not here: " + line);
+            float seconds = 0;
+            bool wait = words[0] == "wait" && words.Length > 1 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds);
+            int frames = wait ? Math.Max(1, (int)(seconds / Engine.Step)) : 1;
+            if (!wait && !Command(words)) output.WriteLine("not here: " + line);
             bool loaded = false;
             for (int i = 0; i < frames && !Engine.Quit; i++) loaded = Engine.Frame();
             // A scene loaded at the end of the frame shows after its own first frame.
@@ -54,8 +57,8 @@ public static class Game
             return true;
         }
         if (Taps.TryGetValue(words[0], out var tap)) { tap(); return true; }
-        var method = Script == null ? null : Script.GetType().GetMethod(words[0], Type.EmptyTypes);
-        if (method == null || !method.IsPublic) return false;
+        var flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+        if (Script == null || Script.GetType().GetMethod(words[0], flags, Type.EmptyTypes) == null) return false;
         Engine.Send(Script, words[0]);
         return true;
     }
