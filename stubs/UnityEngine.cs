@@ -132,7 +132,7 @@ namespace UnityEngine
         static readonly List<Routine> routines = new List<Routine>();
         static float time;
         static int frame;
-        internal static string pending;
+        static string pending;
 
         internal class Routine { public IEnumerator body; public float until; public int frame; }
 
@@ -183,7 +183,7 @@ namespace UnityEngine
         }
 
         static IEnumerable<MonoBehaviour> Behaviours() { return Objects.SelectMany(o => o.components).OfType<MonoBehaviour>(); }
-        static bool Live(MonoBehaviour b) { return b.enabled && b.gameObject.activeInHierarchy && Objects.Contains(b.gameObject); }
+        static bool Live(MonoBehaviour b) { return b.enabled && b.gameObject.activeInHierarchy; }
 
         public static object Send(MonoBehaviour target, string name, params object[] args)
         {
