@@ -45,9 +45,9 @@ public GameObject Ragdoll;
     IEnumerator WaitForFeedBack()
     {
 
+        FB = false;
         yield return new WaitForSeconds(2);
         FeedBack.SetActive(true);
-        FB = false;
         AdManager.Instance.ShowBanner();
     }
 
@@ -291,9 +291,8 @@ FB = true;
 	
     int b;
 	/// <summary>
-	/// Win checks run every frame, so each level's condition is guarded by LF, and in some levels
-	/// by FB, to avoid restarting the coroutines; levels without the FB guard restart
-	/// WaitForLevelComplete each frame until time is frozen.
+	/// Win checks run every frame, so each level's condition is guarded by LF, and by LC or FB, to
+	/// avoid restarting the coroutines.
 	/// </summary>
 	void Update () {
 
@@ -311,7 +310,7 @@ FB = true;
            Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
 
 
-           if ( Damage.EnemyDied == 1 && LF == false)
+           if ( Damage.EnemyDied == 1 && LF == false && LC == false)
            {
                StartCoroutine("WaitForLevelComplete");
            }
@@ -328,8 +327,6 @@ FB = true;
            {
                StartCoroutine("WaitForLevelFailed");
            }
-           // FB becomes false only inside WaitForFeedBack after two seconds, so these coroutines
-           // may be started again during that delay.
            if ( Damage.EnemyDied == 1 && LF == false && FB==true)
            {
                StartCoroutine("WaitForLevelComplete");
@@ -345,7 +342,7 @@ FB = true;
 
            Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
 
-           if ( Damage.EnemyDied == 2 && LF == false)
+           if ( Damage.EnemyDied == 2 && LF == false && LC == false)
            {
 
 
@@ -380,7 +377,7 @@ FB = true;
        {
            Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
 
-           if ( Damage.EnemyDied == 4 && LF == false)
+           if ( Damage.EnemyDied == 4 && LF == false && LC == false)
            {
                StartCoroutine("WaitForLevelComplete");
 
@@ -412,7 +409,7 @@ FB = true;
        {
            Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
 
-           if ( Damage.EnemyDied == 2 && LF == false)
+           if ( Damage.EnemyDied == 2 && LF == false && LC == false)
            {
                StartCoroutine("WaitForLevelComplete");
 
@@ -450,7 +447,7 @@ FB = true;
        if (LevelNo == 9)
        {
            Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
-           if ( Damage.EnemyDied == 1 && LF == false)
+           if ( Damage.EnemyDied == 1 && LF == false && LC == false)
            {
                StartCoroutine("WaitForLevelComplete");
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// A mine trigger that explodes one second after an object tagged "Flesh" enters it.
+/// A mine trigger that explodes one second after the first object tagged "Flesh" enters it.
 /// </summary>
 public class explosionn : MonoBehaviour {
 
@@ -16,7 +16,7 @@ public class explosionn : MonoBehaviour {
 	/// </summary>
 	public static bool isMineExplosion = false;
 	void OnTriggerEnter(Collider col) {
-		if(col.gameObject.tag == "Flesh")
+		if(col.gameObject.tag == "Flesh" && isMineExplosion == false)
 			{
 				StartCoroutine ("Wait");
 			isMineExplosion = true;

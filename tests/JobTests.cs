@@ -106,7 +106,7 @@ public class JobTests
     public void Job10_LevelComplete()
     {
         var screens = Play.Level(2, "LevelStartFalse;shoot 1;wait 2;wait 0.25;wait 5;RateUs;Later");
-        Assert.Equal("ad: interstitial", Play.Said("wait 2")[0]);
+        Assert.Equal(new[] { "ad: interstitial", "ad: banner" }, Play.Ads("shoot 1", "RateUs"));
         Assert.DoesNotContain("LevelComplete", screens[6]);
         Assert.Contains("showing: LevelComplete, FeedBack, Level 2 |", screens[7]);
         Assert.Equal(0, Time.timeScale);
@@ -163,6 +163,8 @@ public class JobTests
         Assert.All(Enumerable.Range(0, 9), i => Assert.True(Play.Find("Body " + i).GetComponent<RagdollActive>().enabled));
         Assert.Contains("showing: LevelStart, LevelFailed, Level 2, Explosion |", screens[8]);
         Assert.DoesNotContain("LevelComplete", screens[9]);
+        Play.Level(2, "enter Mine Bomber Flesh;enter Mine \"Bomber arm\" Flesh");
+        Assert.Equal(1, Damage.EnemyDied);
 
         screens = Play.Level(3, "enter Museum Bomber Flesh2;wait 2");
         Assert.Contains("LevelFailed, Level 3, Explosion 2 |", screens[^1]);
@@ -227,6 +229,7 @@ public class JobTests
     public void Job18_AfterTheLevel()
     {
         var screens = Play.Run("Play;Select;shoot 1;wait 3;onNext");
+        Assert.Equal(new[] { "ad: interstitial" }, Play.Ads("shoot 1", "onNext"));
         Assert.EndsWith("open: 1 2 | highlighted: ", screens[^1]);
         Play.Run("Play;_3;Select;shoot 1;shoot 2;wait 3;onNext", 7);
         Assert.Equal(7, PlayerPrefs.GetInt("Unlocked"));

@@ -38,6 +38,12 @@ static class Play
             .Where(l => l != "" && !l.StartsWith("Time in Seconds")).ToArray();
     }
 
+    /// <summary>The ads shown from one command up to another.</summary>
+    public static string[] Ads(string from, string to)
+    {
+        return Log.Split("> " + from + "\n")[1].Split("> " + to + "\n")[0].Split('\n').Where(l => l.StartsWith("ad:")).ToArray();
+    }
+
     /// <summary>An object of the level shown, or else of the scene.</summary>
     public static GameObject Find(string name)
     {
