@@ -289,16 +289,16 @@ FB = true;
 
 	}
 	
-    int b;
+    int bulletsLeft;
 	/// <summary>
 	/// Win checks run every frame, so each level's condition is guarded by LF, and by LC or FB, to
 	/// avoid restarting the coroutines.
 	/// </summary>
 	void Update () {
 
-      // b is cached here and read in LateUpdate, so the out-of-ammo check sees this frame's bullet
-      // count.
-      b = WpBehaviour.GetComponent<WeaponBehavior>().bulletsLeft;
+      // bulletsLeft is cached here and read in LateUpdate, so the out-of-ammo check sees this
+      // frame's bullet count.
+      bulletsLeft = WpBehaviour.GetComponent<WeaponBehavior>().bulletsLeft;
 
 
 
@@ -307,7 +307,7 @@ FB = true;
        {
 
            // Shows remaining over starting bullets, e.g. "3 / 5" after two shots in level 1.
-           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
+           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + bulletsLeft + " / " + Bulletes;
 
 
            if ( Damage.EnemyDied == 1 && LF == false && LC == false)
@@ -321,7 +321,7 @@ FB = true;
        if (LevelNo == 2)
        {
 
-           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
+           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + bulletsLeft + " / " + Bulletes;
 
            if (explosionn.isMineExplosion == true && LC == false)
            {
@@ -340,7 +340,7 @@ FB = true;
        if (LevelNo == 3)
        {
 
-           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
+           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + bulletsLeft + " / " + Bulletes;
 
            if ( Damage.EnemyDied == 2 && LF == false && LC == false)
            {
@@ -359,7 +359,7 @@ FB = true;
 
        if (LevelNo == 4)
        {
-           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
+           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + bulletsLeft + " / " + Bulletes;
 
            if ( Damage.EnemyDied == 4 && LF == false && FB == true)
            {
@@ -375,7 +375,7 @@ FB = true;
 
        if (LevelNo == 5)
        {
-           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
+           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + bulletsLeft + " / " + Bulletes;
 
            if ( Damage.EnemyDied == 4 && LF == false && LC == false)
            {
@@ -388,7 +388,7 @@ FB = true;
 
        if (LevelNo == 6)
        {
-           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
+           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + bulletsLeft + " / " + Bulletes;
 
            if ( Damage.EnemyDied == 1 && LF == false && FB == true)
            {
@@ -407,7 +407,7 @@ FB = true;
 
        if (LevelNo == 7)
        {
-           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
+           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + bulletsLeft + " / " + Bulletes;
 
            if ( Damage.EnemyDied == 2 && LF == false && LC == false)
            {
@@ -427,7 +427,7 @@ FB = true;
 
        if (LevelNo == 8)
        {
-           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
+           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + bulletsLeft + " / " + Bulletes;
 
            if ( Damage.EnemyDied == 1 && LF == false && FB == true)
            {
@@ -446,7 +446,7 @@ FB = true;
 
        if (LevelNo == 9)
        {
-           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + b + " / " + Bulletes;
+           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text = "" + bulletsLeft + " / " + Bulletes;
            if ( Damage.EnemyDied == 1 && LF == false && LC == false)
            {
                StartCoroutine("WaitForLevelComplete");
@@ -457,7 +457,7 @@ FB = true;
 
        if(LevelNo==10)
        {
-           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text= "" +b+" / "+Bulletes;
+           Bullets.transform.GetChild(0).gameObject.transform.GetComponent<Text>().text= "" +bulletsLeft+" / "+Bulletes;
 
            if(Damage.EnemyDied == 3 && LF == false && FB == true)
            {
@@ -477,7 +477,7 @@ FB = true;
    /// </summary>
    void LateUpdate()
     { 
-      if (LevelNo == 1 && b <= 0 && LC == false)
+      if (LevelNo == 1 && bulletsLeft <= 0 && LC == false)
        {
 
 
@@ -489,7 +489,7 @@ FB = true;
        }
 
 
-       if (LevelNo == 2 && b <= 0 && LC == false)
+       if (LevelNo == 2 && bulletsLeft <= 0 && LC == false)
        {
 
 
@@ -501,7 +501,7 @@ FB = true;
        }
 
 
-       if (LevelNo == 3 && b <= 0 && LC == false)
+       if (LevelNo == 3 && bulletsLeft <= 0 && LC == false)
        {
 
 
@@ -512,7 +512,7 @@ FB = true;
            }
        }
 
-       if (LevelNo == 4 && b <= 0 && LC == false)
+       if (LevelNo == 4 && bulletsLeft <= 0 && LC == false)
        {
 
 
@@ -523,7 +523,7 @@ FB = true;
                StartCoroutine("WaitForLevelFailed");
            }
        }
-        if (LevelNo == 5 && b <= 0 && LC == false)
+        if (LevelNo == 5 && bulletsLeft <= 0 && LC == false)
        {
 
            if ( Damage.EnemyDied== 0 || Damage.EnemyDied == 1 || Damage.EnemyDied == 2 || Damage.EnemyDied == 3)
@@ -532,7 +532,7 @@ FB = true;
                StartCoroutine("WaitForLevelFailed");
            }
        }
-      if (LevelNo == 6 && b <= 0 && LC == false)
+      if (LevelNo == 6 && bulletsLeft <= 0 && LC == false)
        {
 
 
@@ -542,7 +542,7 @@ FB = true;
                StartCoroutine("WaitForLevelFailed");
            }
        }
-       if (LevelNo == 7 && b <= 0 && LC == false)
+       if (LevelNo == 7 && bulletsLeft <= 0 && LC == false)
        {
 
 
@@ -554,7 +554,7 @@ FB = true;
        }
 
      
-       if (LevelNo == 8 && b <= 0 && LC == false)
+       if (LevelNo == 8 && bulletsLeft <= 0 && LC == false)
        {
 
 
@@ -566,7 +566,7 @@ FB = true;
        }
 
 
-       if (LevelNo == 9 && b <= 0 && LC == false)
+       if (LevelNo == 9 && bulletsLeft <= 0 && LC == false)
        {
 
 
@@ -576,7 +576,7 @@ FB = true;
                StartCoroutine("WaitForLevelFailed");
            }
        }
-       if(LevelNo==10 && b<=0 && LC == false)
+       if(LevelNo==10 && bulletsLeft<=0 && LC == false)
        {
            if( Damage.EnemyDied == 0 || Damage.EnemyDied == 1 || Damage.EnemyDied == 2)
            {

@@ -15,54 +15,54 @@ public class TimeCounter : MonoBehaviour {
 	public GameObject LevelFailed;
 	public GameObject Level ;
 
-	int LN;
+	int LevelNo;
 
 	bool flag = true;
 	// Use this for initialization
 	void Start ()
 	{
 		// Only levels 1 to 10 set a time; any other level keeps the inspector values.
-		LN = PlayerPrefs.GetInt ("LevelNo");
-		if (LN == 1) {
+		LevelNo = PlayerPrefs.GetInt ("LevelNo");
+		if (LevelNo == 1) {
 			Minutes = 1;
 			Seconds = 0;
 		}
-		if (LN == 2) {
+		if (LevelNo == 2) {
 			Minutes = 2;
 			Seconds = 0;
 		}
 
-		if (LN == 3) {
+		if (LevelNo == 3) {
 			Minutes = 1;
 			Seconds = 30;
 		}
-		if (LN == 4) {
+		if (LevelNo == 4) {
 			Minutes = 2;
 			Seconds = 0;
 		}
 		
-		if (LN == 5) {
+		if (LevelNo == 5) {
 			Minutes = 2;
 			Seconds = 30;
 		}
-		if (LN == 6) {
+		if (LevelNo == 6) {
 			Minutes = 1;
 			Seconds = 30;
 		}
 		
-		if (LN == 7) {
+		if (LevelNo == 7) {
 			Minutes = 1;
 			Seconds = 30;
 		}		
-		if (LN == 8) {
+		if (LevelNo == 8) {
 			Minutes = 1;
 			Seconds = 30;
 		}		
-		if (LN == 9) {
+		if (LevelNo == 9) {
 			Minutes = 2;
 			Seconds = 0;
 		}		
-		if (LN == 10) {
+		if (LevelNo == 10) {
 			Minutes = 2;
 			Seconds = 30;
 		}
